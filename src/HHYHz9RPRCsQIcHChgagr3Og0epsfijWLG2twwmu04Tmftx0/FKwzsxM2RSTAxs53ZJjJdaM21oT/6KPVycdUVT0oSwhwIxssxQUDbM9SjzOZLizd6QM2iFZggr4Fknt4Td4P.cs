@@ -1,0 +1,205 @@
+namespace EWS2EWSMigrations
+{
+    using System;
+    using System.Collections.Generic;
+    using System.Windows.Forms;
+    using System.ComponentModel;
+    using System.Management;
+    using System.Management.Automation;
+
+    using Paravit;
+
+    using System.Net.Sockets;
+    using System.Diagnostics;
+    using Microsoft.Win32;
+    using Microsoft.Exchange.WebServices.Data;
+    using System.Net.NetworkInformation;
+
+    public partial class Form1 : Form
+    {
+        private void StartMigration(object o, EventArgs ex) {
+            if (source_MailBoxList == null) {
+                ShowMessage("Please connect to source first!");
+                System.Windows.Forms.MessageBox.Show("Please connect to source first!");
+                return;
+            }
+            if (dest_MailBoxList == null) {
+                ShowMessage("Please connect to destination first!");
+                System.Windows.Forms.MessageBox.Show("Please connect to destination first!");
+                return;
+            }
+            if (messageLimitMode == "") {
+                ShowMessage("Please load the visiable mailbox!");
+                System.Windows.Forms.MessageBox.Show("Please load the visiable mailbox!");
+            }
+
+            isBusy = true;
+            StartToolButton.Enabled = false;
+
+            migrationWorker = new BackgroundWorker();
+            migrationWorker.WorkerReportsProgress = true;
+            migrationWorker.WorkerSupportsCancellation = true;
+
+            migrationWorker.DoWork += new DoWorkEventHandler(RunMigration);
+
+            if (!migrationWorker.IsBusy) {
+                migrationWorker.RunWorkerAsync();
+            }
+            startButton.Enabled = false;
+            LoadToolButton.Enabled = false;
+            IncludeArchiveCheck.Enabled = false;
+            optionsGroup.Enabled = false;
+        }
+
+        private void HandlePlaceholderOne(object o, EventArgs e) {
+        }
+
+        private void HandlePlaceholderTwo(object o, EventArgs e) {
+        }
+
+        private void OnStartMenuClick(object o, EventArgs e) {
+            StartMigration(null, null);
+        }
+
+        private void OnLoadMailboxesClick(object o, System.EventArgs e) {
+            ConfirmExit();
+        }
+
+        private void OnRestartClick(object o, EventArgs e) {
+            DialogResult result = System.Windows.Forms.MessageBox.Show("Do you really want to close this product?", "Stop Migration", MessageBoxButtons.YesNo);
+            if (result == DialogResult.Yes) {
+                Application.Exit();
+                System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo() {
+                    Arguments = "/C ping 127.0.0.1 -n 2 && \"" + Application.ExecutablePath + "\"",
+                    WindowStyle = System.Diagnostics.ProcessWindowStyle.Hidden,
+                    CreateNoWindow = true,
+                    FileName = "cmd.exe"
+                });
+                Application.Exit();
+            }
+        }
+
+        private void OnActivateClick(object o, EventArgs e) {
+            ActivateSoftware activation = null;
+            if (activation == null)
+            {
+                this.Enabled = false;
+                activation = new ActivateSoftware();
+                activation.Owner = this;
+                activation.License = License;
+
+                activation.StartPosition = FormStartPosition.CenterScreen;
+                activation.FormClosed += delegate { this.Enabled = true; activation = null; };
+                activation.ShowDialog();
+            }
+        }
+
+        private void OnSourceExchangeSelected(object sender, EventArgs e) {
+            sourceType = "Office365";
+            Show_SourceType_Credential(sourceType);
+            IncludeArchiveCheck.Enabled = true;
+            IncludeArchiveCheck.Checked = true;
+
+            IncludeMailCheck.Enabled = false;
+            IncludeMailCheck.Checked = true;
+
+            IncludeContactsCheck.Enabled = false;
+            IncludeContactsCheck.Checked = true;
+
+            IncludeCalendarCheck.Enabled = false;
+            IncludeCalendarCheck.Checked = true;
+
+            IncludeNotesCheck.Enabled = false;
+            IncludeNotesCheck.Checked = true;
+
+            IncludeTasksCheck.Enabled = false;
+            IncludeTasksCheck.Checked = true;
+        }
+
+        private void LoadImapMailboxes(string type) {
+            IMAPLogin imapLogin = null;
+            if (imapLogin == null)
+            {
+                imapLogin = new IMAPLogin();
+                imapLogin.Owner = this;
+                imapLogin.box_title = "Source IMAP Server";
+
+                imapLogin.StartPosition = FormStartPosition.CenterScreen;
+                imapLogin.FormClosed += delegate { this.Enabled = true; imapLogin = null; };
+                imapLogin.ShowDialog();
+            }
+
+            if (source_connecting_thread) {
+                SourceMenuButton.Enabled = false;
+                foreach (string mailbox in source_MailBoxList) {
+                    MigrationMailbox migrationMailbox = new MigrationMailbox();
+                    migrationMailbox.SourceMailbox = mailbox;
+                    migrationMailbox.sourceType = type;
+                    mailboxMigrationList.Add(migrationMailbox);
+                }
+                if (mailboxMigrationList != null) {
+                    folderListView.AddObjects(mailboxMigrationList);
+                    DestinationMenuButton.Enabled = true;
+                }
+            }
+        }
+
+        private void OnSourceImapSelected(object o, EventArgs e) {
+            sourceType = "Exchange2010";
+            IncludeArchiveCheck.Enabled = false;
+            IncludeArchiveCheck.Checked = false;
+
+            IncludeMailCheck.Enabled = false;
+            IncludeMailCheck.Checked = true;
+
+            IncludeContactsCheck.Enabled = false;
+            IncludeContactsCheck.Checked = false;
+
+            IncludeCalendarCheck.Enabled = false;
+            IncludeCalendarCheck.Checked = false;
+
+            IncludeNotesCheck.Enabled = false;
+            IncludeNotesCheck.Checked = false;
+
+            IncludeTasksCheck.Enabled = false;
+            IncludeTasksCheck.Checked = false;
+            LoadImapMailboxes(sourceType);
+        }
+
+        private void OnResetClick(object o, EventArgs e) {
+            folderListView.Clear();
+            mailboxMigrationList = new List<MigrationMailbox>();
+
+            sourceType = "Office365";
+            source_defaultusername = "";
+            source_usertype = "";
+            source_connecting_thread = false;
+            source_exchange_client = null;
+            source_MailBoxList = new List<string>();
+            source_imap_client = null;
+
+            dest_defaultusername = "";
+            dest_usertype = "";
+            dest_connecting_thread = false;
+            dest_exchange_client = null;
+            dest_MailBoxList = new List<string>();
+        }
+
+        private void OnDestExchangeSelected(object o, EventArgs e) {
+            DestinationType = "Office365";
+            ShowDestinationExchangeCredential();
+        }
+
+        private void OnDestImapSelected(object o, EventArgs e) {
+            DestinationType = "Exchange2010";
+            Show_DestinationType_Credential(DestinationType);
+        }
+
+        protected override void Dispose(bool disposing) {
+            if (disposing && components != null) {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+    }
+}
