@@ -281,11 +281,7 @@ namespace EWS2EWSMigrations
                                 }
                                 else
                                 {
-                                    progressBar.Style = ProgressBarStyle.Continuous;
-                                    progressBar.Value = 0;
-                                    statusLabel.Text = "Folder completed.";
-                                    statusLabel.Refresh();
-                                    AddItemView(statusLabel.Text);
+                                    PrepareProgressBegin();
                                 }
                             }
                         }
@@ -296,6 +292,15 @@ namespace EWS2EWSMigrations
                     AddItemView("Iteration, Copy Item, error: " + x.Message);
                 }
             }
+        }
+
+        private void PrepareProgressBegin()
+        {
+            progressBar.Style = ProgressBarStyle.Continuous;
+            progressBar.Value = 0;
+            statusLabel.Text = "Folder completed.";
+            statusLabel.Refresh();
+            AddItemView(statusLabel.Text);
         }
 
         private void CopyContact(FolderId folderId, MapiContact mapiContact)

@@ -64,7 +64,7 @@ namespace EWS2EWSMigrations
         }
         private List<Aspose.Email.Clients.Imap.ImapMessageInfo> ListImapMessages(string folder_name)
         {
-            List<Aspose.Email.Clients.Imap.ImapMessageInfo> messages = new List<ImapMessageInfo>();
+            List<Aspose.Email.Clients.Imap.ImapMessageInfo> messages = new ImapMessageInfoCollection();
             source_imap_client.SelectFolder(folder_name);
             Aspose.Email.Clients.Imap.ImapPageInfo pageItems = source_imap_client.ListMessagesByPage(100);
             int itemCount = pageItems.TotalCount;
@@ -201,7 +201,7 @@ namespace EWS2EWSMigrations
                                     {
 
                                     }
-                                    if ((messageLimitMode == "testmigration" && counter_id >= 9))
+                                    if ((messageLimitMode == "Trial" && counter_id >= 9))
                                     {
                                         break;
                                     }
@@ -486,7 +486,7 @@ namespace EWS2EWSMigrations
                                         {
 
                                         }
-                                        if ((messageLimitMode == "testmigration" && counter_id >= 9))
+                                        if ((messageLimitMode == "Trial" && counter_id >= 9))
                                         {
                                             break;
                                         }

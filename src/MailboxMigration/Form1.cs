@@ -1,9 +1,7 @@
 using Aspose.Email;
 using Aspose.Email.Mapi;
 using Aspose.Email.Clients.Imap;
-using Aspose.Email.Storage.Pst;
 using Microsoft.Exchange.WebServices.Data;
-using Welbelix;
 using System;
 using System.ComponentModel;
 using System.IO;
@@ -165,7 +163,7 @@ namespace EWS2EWSMigrations
                 if (folderListView.SelectedItem != null)
                 {
                     string source = ((ListViewItem)folderListView.SelectedItem).Text.ToString();
-                    string dest = ((ListViewItem)folderListView.SelectedItem).SubItems[1].Text.ToString();
+                    string dest = ((ListViewItem)folderListView.SelectedItem).SubItems[2].Text.ToString();
                     if (source != "" && dest_MailBoxList.Count > 0)
                     {
                         if (mappingForm == null)
@@ -181,6 +179,7 @@ namespace EWS2EWSMigrations
                             mappingForm.dest_usertype = dest_usertype;
                             mappingForm.StartPosition = FormStartPosition.CenterParent;
                             mappingForm.FormClosed += new FormClosedEventHandler((o,s)=>{
+                                mappingForm = null;
                                 folderListView.Refresh();
                             });
                             mappingForm.ShowDialog();
@@ -438,20 +437,34 @@ namespace EWS2EWSMigrations
             }
             else
             {
-                statusLabel.Text = "Migration Completed";
-                statusLabel.Refresh();
-                AddLog(statusLabel.Text);
-                detailLabel.Text = "Completed";
-                detailLabel.Refresh();
-                SourceMenuButton.Enabled = true;
-                startButton.Enabled = true;
-                IncludeArchiveCheck.Enabled = true;
-                optionsGroup.Enabled = true;
-                isBusy = false;
-                LoadToolButton.Enabled = true;
-                StartToolButton.Enabled = true;
-                progressBar.Style = ProgressBarStyle.Continuous;
+                ResetControlsState();
             }
+        }
+
+        private void PrepareProgressStart()
+        {
+            progressBar.Style = ProgressBarStyle.Continuous;
+            progressBar.Value = 0;
+            statusLabel.Text = "Folder Migration Completed";
+            statusLabel.Refresh();
+            AddLog(statusLabel.Text);
+        }
+
+        private void ResetControlsState()
+        {
+            statusLabel.Text = "Migration Completed";
+            statusLabel.Refresh();
+            AddLog(statusLabel.Text);
+            detailLabel.Text = "Completed";
+            detailLabel.Refresh();
+            SourceMenuButton.Enabled = true;
+            startButton.Enabled = true;
+            IncludeArchiveCheck.Enabled = true;
+            optionsGroup.Enabled = true;
+            isBusy = false;
+            LoadToolButton.Enabled = true;
+            StartToolButton.Enabled = true;
+            progressBar.Style = ProgressBarStyle.Continuous;
         }
 
         private Folder GetOrCreateDestinationFolder(string selectedfolderpath, string FolderClassName, string destinationmailbox)
@@ -650,7 +663,7 @@ namespace EWS2EWSMigrations
                                         {
 
                                         }
-                                        if (messageLimitMode == "test")
+                                        if (messageLimitMode == "Trial")
                                         {
                                             if (count >= 9)
                                             {
@@ -666,11 +679,7 @@ namespace EWS2EWSMigrations
                                     }
                                     else
                                     {
-                                        progressBar.Style = ProgressBarStyle.Continuous;
-                                        progressBar.Value = 0;
-                                        statusLabel.Text = "Folder Migration Completed";
-                                        statusLabel.Refresh();
-                                        AddLog(statusLabel.Text);
+                                        PrepareProgressStart();
                                     }
                                 }
                                 #endregion

@@ -95,7 +95,7 @@ namespace EWS2EWSMigrations
         }
 
         private void OnSourceExchangeSelected(object sender, EventArgs e) {
-            sourceType = "Office365";
+            sourceType = "office365";
             Show_SourceType_Credential(sourceType);
             IncludeArchiveCheck.Enabled = true;
             IncludeArchiveCheck.Checked = true;
@@ -126,6 +126,7 @@ namespace EWS2EWSMigrations
 
                 imapLogin.StartPosition = FormStartPosition.CenterScreen;
                 imapLogin.FormClosed += delegate { this.Enabled = true; imapLogin = null; };
+                imapLogin.FormClosed += new ClosedHandler { ImapLogin = imapLogin, OwnerForm = this }.HandleFormClosed;
                 imapLogin.ShowDialog();
             }
 
@@ -145,7 +146,7 @@ namespace EWS2EWSMigrations
         }
 
         private void OnSourceImapSelected(object o, EventArgs e) {
-            sourceType = "Exchange2010";
+            sourceType = "onpremise";
             IncludeArchiveCheck.Enabled = false;
             IncludeArchiveCheck.Checked = false;
 
@@ -170,7 +171,7 @@ namespace EWS2EWSMigrations
             folderListView.Clear();
             mailboxMigrationList = new List<MigrationMailbox>();
 
-            sourceType = "Office365";
+            sourceType = "office365";
             source_defaultusername = "";
             source_usertype = "";
             source_connecting_thread = false;
@@ -186,12 +187,12 @@ namespace EWS2EWSMigrations
         }
 
         private void OnDestExchangeSelected(object o, EventArgs e) {
-            DestinationType = "Office365";
+            DestinationType = "office365";
             ShowDestinationExchangeCredential();
         }
 
         private void OnDestImapSelected(object o, EventArgs e) {
-            DestinationType = "Exchange2010";
+            DestinationType = "onpremise";
             Show_DestinationType_Credential(DestinationType);
         }
 

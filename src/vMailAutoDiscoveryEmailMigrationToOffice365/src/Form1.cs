@@ -26,6 +26,7 @@ namespace EWS2EWSMigrations
                 try
                 {
                     product_serial = @"free";
+                    messageLimitMode = "Trial";
                     if (string.IsNullOrEmpty(_titleName)) _titleName = prd.pd_title;
                     Text = _titleName + @" - free version - please input your license code";
                 }
@@ -37,55 +38,55 @@ namespace EWS2EWSMigrations
 
         private void ResetDisplayForNextTask()
         {
-            label1.Text = @"Ready...";
-            UI_StatusBoxShow(label1.Text);
-            label1.Refresh();
-            label4.Text = "     Source / Destination";
-            label4.Refresh();
-            tlsmnuStart.Enabled = true;
-            btnStop.Enabled = true;
-            chkShareFolders.Enabled = true;
-            groupBox1.Enabled = true;
+            statusLabel.Text = @"Ready...";
+            UI_StatusBoxShow(statusLabel.Text);
+            statusLabel.Refresh();
+            detailLabel.Text = "     Source / Destination";
+            detailLabel.Refresh();
+            LoadToolButton.Enabled = true;
+            exitButton.Enabled = true;
+            IncludeArchiveCheck.Enabled = true;
+            optionsGroup.Enabled = true;
             mStop = false;
-            btnPreview.Enabled = true;
-            btnActivate.Enabled = true;
-            progressBar1.Style = ProgressBarStyle.Continuous;
+            startButton.Enabled = true;
+            ActivateToolButton.Enabled = true;
+            progressBar.Style = ProgressBarStyle.Continuous;
         }
 
         private void ResetTableProgress()
         {
-            progressBar1.Style = ProgressBarStyle.Continuous;
-            progressBar1.Value = 0;
-            label1.Text = @"Ready...";
-            label1.Refresh();
-            UI_StatusBoxShow(label1.Text);
+            progressBar.Style = ProgressBarStyle.Continuous;
+            progressBar.Value = 0;
+            statusLabel.Text = @"Ready...";
+            statusLabel.Refresh();
+            UI_StatusBoxShow(statusLabel.Text);
         }
 
         private void InitializeComponentForExportTask()
         {
-            progressBar1.Style = ProgressBarStyle.Continuous;
-            progressBar1.Value = 0;
-            label1.Text = @"Ready...";
-            label1.Refresh();
-            UI_StatusBoxShow(label1.Text);
+            progressBar.Style = ProgressBarStyle.Continuous;
+            progressBar.Value = 0;
+            statusLabel.Text = @"Ready...";
+            statusLabel.Refresh();
+            UI_StatusBoxShow(statusLabel.Text);
         }
 
         private void DisplaySessionInformation()
         {
-            progressBar1.Style = ProgressBarStyle.Continuous;
-            progressBar1.Value = 0;
-            label1.Text = @"Ready...";
-            label1.Refresh();
-            UI_StatusBoxShow(label1.Text);
+            progressBar.Style = ProgressBarStyle.Continuous;
+            progressBar.Value = 0;
+            statusLabel.Text = @"Ready...";
+            statusLabel.Refresh();
+            UI_StatusBoxShow(statusLabel.Text);
         }
 
         private void InitializeComponentForSyncTask()
         {
-            progressBar1.Style = ProgressBarStyle.Continuous;
-            progressBar1.Value = 0;
-            label1.Text = @"Ready...";
-            label1.Refresh();
-            UI_StatusBoxShow(label1.Text);
+            progressBar.Style = ProgressBarStyle.Continuous;
+            progressBar.Value = 0;
+            statusLabel.Text = @"Ready...";
+            statusLabel.Refresh();
+            UI_StatusBoxShow(statusLabel.Text);
         }
     }
 }
