@@ -267,7 +267,6 @@ namespace EWS2EWSMigrations
                         old_folder_name = "\\" + old_folder_name;
                     }
                     old_folder_name = old_folder_name.Replace("\\", "/");
-                    old_folder_name = old_folder_name.Replace("/", "");
                     new_folder_name = "";
                     try
                     {
