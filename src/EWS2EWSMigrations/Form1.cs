@@ -106,7 +106,7 @@ namespace EWS2EWSMigrations
                 try
                 {
                     string oldName = childFolder.Name;
-                    string newName = oldName.Replace(source_imap_client.Delimiter, "\\");
+                    string newName = oldName.Replace(source_imap_client.Delimiter, System.IO.Path.DirectorySeparatorChar.ToString());
                     if (childFolder.HasChildren)
                     {
                         Aspose.Email.Clients.Imap.ImapFolderInfoCollection childFolders1 = source_imap_client.ListFolders(childFolder.Name);

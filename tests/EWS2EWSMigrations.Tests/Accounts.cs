@@ -36,6 +36,15 @@ namespace EWS2EWSMigrations.Tests
             return new Uri(store + "/").AbsoluteUri;
         }
 
+        /// <summary>Adds a folder of the given class, holding the given files, to the source mailbox.</summary>
+        public static void AddSourceFolder(string storeUrl, string name, string folderClass, params string[] fileNamesAndContents)
+        {
+            string folder = Folder(storeUrl, Source, name);
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, ".folderclass"), folderClass);
+            for (int i = 0; i < fileNamesAndContents.Length; i += 2) File.WriteAllText(Path.Combine(folder, fileNamesAndContents[i]), fileNamesAndContents[i + 1]);
+        }
+
         public static string Folder(string storeUrl, params string[] parts) => Path.Combine(new[] { new Uri(storeUrl).LocalPath }.Concat(parts).ToArray());
 
         public static string[] Items(string folder) => Directory.GetFiles(folder).Where(f => !f.EndsWith(".folderclass")).ToArray();

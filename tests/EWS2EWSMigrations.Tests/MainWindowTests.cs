@@ -42,15 +42,17 @@ namespace EWS2EWSMigrations.Tests
             {
                 Form1 form = Session.Start();
                 string shown = null;
+                bool stayedOpen = false;
                 Ui.OnDialogs(dialog =>
                 {
                     Ui.Fill(dialog, "E-mail address", "buyer@example.com", "Licence code", "ABCD-EFGH-1234");
                     Ui.Click(dialog, "Activate");
                     shown = Ui.Find(dialog, "error").Text;
-                    Assert.True(dialog.Visible);
+                    stayedOpen = dialog.Visible;
                     dialog.Close();
                 });
                 Ui.Call(form, "OnActivateClick", null, EventArgs.Empty);
+                Assert.True(stayedOpen);
                 Assert.Contains("refused", shown);
                 Assert.Contains("ABCD-EFGH-1234", shown);
                 Assert.Equal("buyer@example.com", Ui.Get<Lisense>(form, "License").email_id);

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -9,38 +8,29 @@ using System.Windows.Forms;
 namespace EWS2EWSMigrations.Tests
 {
     /// <summary>
-    /// Drives the program's windows as a user would: one UI thread for every test, the form's own
+    /// Drives the program's windows as a user would: a UI thread for each test, the form's own
     /// handlers called by name, and each dialog or message box answered as it opens.
     /// </summary>
     internal static class Ui
     {
-        private static readonly BlockingCollection<Action> work = new BlockingCollection<Action>();
         private const BindingFlags Any = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 
-        static Ui()
-        {
-            Thread thread = new Thread(() => { foreach (Action action in work.GetConsumingEnumerable()) action(); }) { IsBackground = true };
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-        }
-
+        /// <summary>Runs the body on a UI thread of its own, closing what it left open.</summary>
         public static void Run(Action body)
         {
             Exception failure = null;
-            using (ManualResetEventSlim done = new ManualResetEventSlim())
+            Thread thread = new Thread(() =>
             {
-                work.Add(() =>
+                try { body(); }
+                catch (Exception ex) { failure = ex; }
+                finally
                 {
-                    try { body(); }
-                    catch (Exception ex) { failure = ex; }
-                    finally
-                    {
-                        foreach (Form open in Application.OpenForms.Cast<Form>().ToList()) open.Dispose();
-                        done.Set();
-                    }
-                });
-                done.Wait();
-            }
+                    foreach (Form open in Application.OpenForms.Cast<Form>().ToList()) open.Dispose();
+                }
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            thread.Join();
             if (failure != null) throw new Exception(failure.Message, failure);
         }
 
@@ -75,7 +65,7 @@ namespace EWS2EWSMigrations.Tests
                 seen.Add(dialog);
                 Action<Form> answer = queue.Dequeue();
                 if (queue.Count == 0) timer.Dispose();
-                answer(dialog);
+                dialog.BeginInvoke(new Action(() => answer(dialog)));
             };
             timer.Start();
         }
