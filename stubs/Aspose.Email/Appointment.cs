@@ -3,7 +3,6 @@
 // the invitation it makes is handed to MimeKit as a text/calendar part.
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
 using System.Text;
 
@@ -14,11 +13,6 @@ namespace Aspose.Email.Calendar
     {
         private readonly List<string> eventLines = new List<string>();     // unfolded, BEGIN/END:VEVENT excluded
         private readonly List<string> timeZoneLines = new List<string>();  // VTIMEZONE blocks, BEGIN/END included
-
-        public string Summary { get; private set; }
-        public DateTime StartDate { get; private set; }
-        public DateTime EndDate { get; private set; }
-        public string Location { get; private set; }
 
         /// <summary>Reads the first VEVENT; throws if the file has none.</summary>
         public static Appointment Load(string path)
@@ -47,19 +41,9 @@ namespace Aspose.Email.Calendar
                     continue;
                 }
                 target.Add(raw);
-                if (target != a.eventLines || depth > 0) continue;
-                switch (line.Name)
-                {
-                    case "SUMMARY": a.Summary = line.Text; break;
-                    case "LOCATION": a.Location = line.Text; break;
-                    case "DTSTART": a.StartDate = ParseDate(line.Value); break;
-                    case "DTEND": a.EndDate = ParseDate(line.Value); break;
-                }
             }
             if (!found)
                 throw new FormatException("No VEVENT in " + path);
-            if (a.EndDate == default)
-                a.EndDate = a.StartDate;
             return a;
         }
 
@@ -75,16 +59,6 @@ namespace Aspose.Email.Calendar
                 sb.Append(Fold(line)).Append("\r\n");
             sb.Append("END:VEVENT\r\nEND:VCALENDAR\r\n");
             return new AlternateView(sb.ToString(), "text/calendar; method=REQUEST");
-        }
-
-        /// <summary>yyyyMMdd'T'HHmmss (Z: UTC, returned as local time) or all-day yyyyMMdd; TZID is ignored.</summary>
-        private static DateTime ParseDate(string value)
-        {
-            value = value.Trim();
-            if (value.EndsWith("Z", StringComparison.OrdinalIgnoreCase))
-                return DateTime.ParseExact(value.Substring(0, value.Length - 1), "yyyyMMdd'T'HHmmss", CultureInfo.InvariantCulture,
-                    DateTimeStyles.AssumeUniversal | DateTimeStyles.AdjustToUniversal).ToLocalTime();
-            return DateTime.ParseExact(value, new[] { "yyyyMMdd'T'HHmmss", "yyyyMMdd" }, CultureInfo.InvariantCulture, DateTimeStyles.None);
         }
 
         /// <summary>Folds a line into pieces of at most 75 UTF-8 octets, continuations starting with a space.</summary>

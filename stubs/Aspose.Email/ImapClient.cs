@@ -10,7 +10,7 @@ using MailKit.Security;
 namespace Aspose.Email.Clients.Imap
 {
     /// <summary>An IMAP connection, connected and authenticated by the constructor.</summary>
-    public class ImapClient : IDisposable
+    public class ImapClient
     {
         private readonly MailKit.Net.Imap.ImapClient client = new MailKit.Net.Imap.ImapClient();
         private IMailFolder current;
@@ -127,19 +127,6 @@ namespace Aspose.Email.Clients.Imap
         public ImapFolderInfo GetFolderInfo(string folderName) => new ImapFolderInfo(client.GetFolder(folderName));
 
         public void SubscribeFolder(string folderName) => client.GetFolder(folderName).Subscribe();
-
-        public void Dispose()
-        {
-            try
-            {
-                if (client.IsConnected)
-                    client.Disconnect(true);
-            }
-            finally
-            {
-                client.Dispose();
-            }
-        }
 
         private static ImapFolderInfoCollection ToCollection(IEnumerable<IMailFolder> folders)
         {

@@ -23,8 +23,6 @@ namespace Aspose.Email
         /// <summary>The Date header as local time (DateTime.Now when the message has none).</summary>
         public DateTime Date => Mime.Headers.Contains(HeaderId.Date) ? Mime.Date.LocalDateTime : DateTime.Now;
 
-        public string Subject => Mime.Subject;
-
         /// <summary>Adds the view as an alternative body part.</summary>
         public void AddAlternateView(AlternateView view)
         {

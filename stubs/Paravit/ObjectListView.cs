@@ -78,9 +78,9 @@ namespace Paravit
 
         public new void Clear()
         {
-            SelectedIndices.Clear();
             objects.Clear();
             VirtualListSize = 0;
+            SelectedIndices.Clear();
             Invalidate();
         }
 
