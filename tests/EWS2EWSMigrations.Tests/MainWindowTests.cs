@@ -123,6 +123,7 @@ namespace EWS2EWSMigrations.Tests
                 Assert.Equal(5, grid.Columns.Count);
                 Assert.Empty(Session.Rows(form));
                 Assert.Null(Ui.Get<object>(form, "source_exchange_client"));
+                Assert.True(Ui.Get<ToolStripDropDownButton>(form, "SourceMenuButton").Enabled);
             });
         }
 

@@ -178,6 +178,7 @@ namespace EWS2EWSMigrations
             source_exchange_client = null;
             source_MailBoxList = new List<string>();
             source_imap_client = null;
+            SourceMenuButton.Enabled = true;
 
             dest_defaultusername = "";
             dest_usertype = "";
