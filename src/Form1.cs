@@ -67,7 +67,7 @@ namespace EWS2EWSMigrations
                             items = GetExchangeItems(folder);
                             migrate = true;
                         }
-                        else if (IncludeCalendarCheck.Checked && folder.FolderClass.ToLower() == "ipf.note")
+                        else if (IncludeCalendarCheck.Checked && folder.FolderClass.ToLower() == "ipf.appointment")
                         {
                             items = GetExchangeItems(folder);
                             migrate = true;
@@ -143,8 +143,9 @@ namespace EWS2EWSMigrations
                                                         UploadMailMessage(destinationFolder.Id, message);
                                                     }
                                                 }
-                                                catch
+                                                catch (Exception x)
                                                 {
+                                                    AddItemView("Iteration, Copy Item, error: " + x.Message);
                                                 }
                                             }
                                         }
@@ -167,14 +168,16 @@ namespace EWS2EWSMigrations
                                                     if (File.Exists(full_path))
                                                     {
                                                         MapiContact migratedContact = MapiContact.FromVCard(full_path);
+                                                        File.Delete(full_path);
                                                         if (migratedContact != null)
                                                         {
                                                             CopyContact(destinationFolder.Id, migratedContact);
                                                         }
                                                     }
                                                 }
-                                                catch
+                                                catch (Exception x)
                                                 {
+                                                    AddItemView("Iteration, Copy Item, error: " + x.Message);
                                                 }
                                             }
                                         }
@@ -202,7 +205,7 @@ namespace EWS2EWSMigrations
                                                 }
                                                 catch (Exception x)
                                                 {
-                                                    Console.WriteLine(x.Message);
+                                                    AddItemView("Iteration, Copy Item, error: " + x.Message);
                                                 }
                                             }
                                         }
@@ -217,6 +220,7 @@ namespace EWS2EWSMigrations
                                             }
 
                                             MailMessage migratedMail = MailMessage.Load(filepath);
+                                            File.Delete(filepath);
                                             if (migratedMail != null)
                                             {
                                                 UploadMailMessage(destinationFolder.Id, migratedMail);
@@ -263,8 +267,9 @@ namespace EWS2EWSMigrations
                                             }
                                         }
                                     }
-                                    catch
+                                    catch (Exception x)
                                     {
+                                        AddItemView("Iteration, Copy Item, error: " + x.Message);
                                     }
 
                                     if (messageLimitMode == "Trial" && index >= 9)
@@ -419,7 +424,7 @@ namespace EWS2EWSMigrations
                     string homeCountryCode = mapiContact.PhysicalAddresses.HomeAddress.CountryCode;
                     if (!string.IsNullOrEmpty(homeCountryCode))
                     {
-                        homeAddress.CountryOrRegion = homeAddress.CountryOrRegion + homeCountryCode;
+                        homeAddress.CountryOrRegion = homeAddress.CountryOrRegion ?? homeCountryCode;
                     }
 
                     string homePostalCode = mapiContact.PhysicalAddresses.HomeAddress.PostalCode;
@@ -728,7 +733,7 @@ namespace EWS2EWSMigrations
                 }
                 catch (Exception x)
                 {
-                    Console.WriteLine(x.Message);
+                    AddItemView("Iteration, Copy Item, error: " + x.Message);
                 }
             }
             catch (Exception x)

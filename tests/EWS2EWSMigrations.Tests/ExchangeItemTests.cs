@@ -9,7 +9,11 @@ namespace EWS2EWSMigrations.Tests
     /// <summary>Contacts, calendar items and tasks on the Exchange to Exchange route.</summary>
     public class ExchangeItemTests
     {
-        private static string[] MigrateFolder(string name, string folderClass, params string[] files)
+        private static string[] log;
+
+        /// <summary>Migrates the source mailbox with the folder added, "Migrate All Mailbox Items" ticked or not;
+        /// keeps the log and returns the items that arrived in the folder.</summary>
+        private static string[] MigrateFolder(bool allItems, string name, string folderClass, params string[] files)
         {
             string store = Accounts.NewStore();
             Accounts.AddSourceFolder(store, name, folderClass, files);
@@ -17,8 +21,10 @@ namespace EWS2EWSMigrations.Tests
             {
                 Form1 form = Session.Start();
                 Session.Exchange(form, "OnSourceExchangeSelected", store, Accounts.Source);
+                Ui.Get<System.Windows.Forms.CheckBox>(form, "IncludeArchiveCheck").Checked = allItems;
                 Session.Exchange(form, "OnDestExchangeSelected", store, Accounts.Destination);
                 Session.Migrate(form);
+                log = Session.Log(form);
             });
             string folder = Accounts.Folder(store, Accounts.Destination, name);
             Assert.Equal(folderClass, File.ReadAllText(Path.Combine(folder, ".folderclass")).Trim());
@@ -28,7 +34,8 @@ namespace EWS2EWSMigrations.Tests
         [Fact]
         public void Contacts_ArriveWithTheirNamesAddressesAndNumbers()
         {
-            string[] cards = MigrateFolder("Contacts", "IPF.Contact",
+            int temporary = Session.TempFiles();
+            string[] cards = MigrateFolder(true, "Contacts", "IPF.Contact",
                 "carol.vcf", "BEGIN:VCARD\r\nVERSION:3.0\r\nFN:Carol Smith\r\nN:Smith;Carol;Ann;;\r\nORG:Acme;Sales\r\nTITLE:Manager\r\n" +
                     "EMAIL;TYPE=INTERNET:carol@acme.com\r\nEMAIL;TYPE=INTERNET:carol@home.example\r\nTEL;TYPE=CELL:+1 555 0101\r\n" +
                     "TEL;TYPE=HOME,FAX:+1 555 0109\r\nADR;TYPE=HOME:;;1 Main St;Springfield;IL;62701;USA\r\nNOTE:Met at the fair\r\nEND:VCARD\r\n",
@@ -44,15 +51,19 @@ namespace EWS2EWSMigrations.Tests
             }
             Assert.Contains("TEL;TYPE=WORK:+1 555 0202", dan);
             Assert.Contains("ADR;TYPE=WORK:;;9 Work Rd;Boston;MA;02110;USA", dan);
+            Assert.Equal(temporary, Session.TempFiles());
         }
 
         [Fact]
-        public void CalendarItems_ArriveAsMeetingRequestsCarryingTheAppointment()
+        public void CalendarItems_ArriveAsMeetingRequestsCarryingTheAppointment_WithMailsUnticked_ABrokenOneIsLogged()
         {
             string Event(int day) => "BEGIN:VCALENDAR\r\nVERSION:2.0\r\nPRODID:-//Test//EN\r\nBEGIN:VEVENT\r\nUID:event" + day + "@example.com\r\n" +
                 "DTSTART:202607" + day + "T090000Z\r\nDTEND:202607" + day + "T100000Z\r\nSUMMARY:Planning " + day + "\r\nLOCATION:Room " + day + "\r\nEND:VEVENT\r\nEND:VCALENDAR\r\n";
-            string[] items = MigrateFolder("Calendar", "IPF.Appointment", "a.ics", Event(14), "b.ics", Event(15));
+            string[] items = MigrateFolder(false, "Calendar", "IPF.Appointment", "a.ics", Event(14), "b.ics", Event(15),
+                "c.ics", "BEGIN:VCALENDAR\r\nVERSION:2.0\r\nBEGIN:VTODO\r\nSUMMARY:Not an event\r\nEND:VTODO\r\nEND:VCALENDAR\r\n");
             Assert.Equal(2, items.Length);
+            Assert.Contains(log, line => line.Contains("error: No VEVENT"));
+            Assert.DoesNotContain(log, line => line.Contains("Inbox message"));
             foreach (int day in new[] { 14, 15 })
             {
                 TextPart calendar = items.Select(i => MimeMessage.Load(new MemoryStream(System.Text.Encoding.UTF8.GetBytes(i))))
@@ -69,7 +80,7 @@ namespace EWS2EWSMigrations.Tests
         public void Tasks_ArriveWithTheirContent()
         {
             string Task(int n) => "From: source@example.com\r\nSubject: Task " + n + "\r\nDate: Wed, 3 Jun 2026 09:00:00 +0000\r\n\r\nFile report " + n + " by Friday\r\n";
-            string[] items = MigrateFolder("Tasks", "IPF.Task", "t1.eml", Task(1), "t2.eml", Task(2));
+            string[] items = MigrateFolder(true, "Tasks", "IPF.Task", "t1.eml", Task(1), "t2.eml", Task(2));
             Assert.Equal(2, items.Length);
             Assert.Contains(items, i => i.Contains("Subject: Task 1") && i.Contains("File report 1 by Friday"));
             Assert.Contains(items, i => i.Contains("Subject: Task 2") && i.Contains("File report 2 by Friday"));

@@ -143,5 +143,19 @@ namespace EWS2EWSMigrations.Tests
         }
 
         public static string MessageText(Form box) => Ui.Get<string>(box, "msgbox_text");
+
+        public static string[] Log(Form1 form)
+        {
+            ListView log = Ui.Get<ListView>(form, "logListView");
+            return Enumerable.Range(0, log.VirtualListSize).Select(i => log.Items[i].Text).ToArray();
+        }
+
+        /// <summary>How many of the program's temporary files ("temp...") are in the temp folder and its export folder.</summary>
+        public static int TempFiles()
+        {
+            string export = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "EWS2EWSMigrations");
+            return System.IO.Directory.GetFiles(System.IO.Path.GetTempPath(), "temp*").Length +
+                (System.IO.Directory.Exists(export) ? System.IO.Directory.GetFiles(export, "temp*").Length : 0);
+        }
     }
 }
