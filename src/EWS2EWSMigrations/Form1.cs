@@ -42,11 +42,12 @@ namespace EWS2EWSMigrations
                 try
                 {
                     myMessage.Save(destinationFolderID);
-                    System.IO.File.Delete(fn);
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    WriteLineToLogs("Exception Caught: " + ex.Message);
                 }
+                System.IO.File.Delete(fn);
                 myMessage = null;
             }
             catch (Exception ee)
@@ -90,8 +91,16 @@ namespace EWS2EWSMigrations
                             {
                                 pageItems = source_imap_client.ListMessagesByPage(pageItems.NextPage);
                             }
+                            else
+                            {
+                                break;
+                            }
                         }
-                        catch { }
+                        catch (Exception ex)
+                        {
+                            WriteLineToLogs("Exception Caught: " + ex.Message);
+                            break;
+                        }
                     }
                 }
                 while (pageItems.LastPage == false);
@@ -197,9 +206,9 @@ namespace EWS2EWSMigrations
                                             }
                                         }
                                     }
-                                    catch
+                                    catch (Exception ex)
                                     {
-
+                                        WriteLineToLogs("Exception Caught: " + ex.Message);
                                     }
                                     if ((messageLimitMode == "Trial" && counter_id >= 9))
                                     {
@@ -287,7 +296,7 @@ namespace EWS2EWSMigrations
                             catch (Exception exx)
                             {
                                 WriteLineToLogs("Exception Caught: " + exx.Message);
-                                if (exx.Message.Contains("Folder does not exit"))
+                                if (exx.Message.Contains("Folder does not exit") && needsRootPrefix == false)
                                 {
                                     needsRootPrefix = true;
                                     retry_with_prefix = true;
@@ -313,8 +322,9 @@ namespace EWS2EWSMigrations
                 }
                 return folder;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                WriteLineToLogs("Exception Caught: " + ex.Message);
                 return null;
             }
         }
@@ -346,8 +356,9 @@ namespace EWS2EWSMigrations
                 }
                 while (InboxItems.MoreAvailable == true);
             }
-            catch
+            catch (Exception ex)
             {
+                WriteLineToLogs("Exception Caught: " + ex.Message);
             }
             return messages;
         }
@@ -445,6 +456,7 @@ namespace EWS2EWSMigrations
                                                     using (FileStream fs = new FileStream(filepath_eml, System.IO.FileMode.Create, System.IO.FileAccess.Write))
                                                         fs.Write(email.MimeContent.Content, 0, email.MimeContent.Content.Length);
                                                     Aspose.Email.MailMessage exampleMessage = Aspose.Email.MailMessage.Load(filepath_eml);
+                                                    System.IO.File.Delete(filepath_eml);
                                                     if (exampleMessage != null)
                                                     {
                                                         dest_imap_client.AppendMessage(server_folder.Name, exampleMessage);
@@ -452,8 +464,9 @@ namespace EWS2EWSMigrations
                                                         counter_id = current_message_index + 1;
                                                     }
                                                 }
-                                                catch
+                                                catch (Exception ex)
                                                 {
+                                                    WriteLineToLogs("Exception Caught: " + ex.Message);
                                                 }
                                             }
                                             if (start_migration_download == true)

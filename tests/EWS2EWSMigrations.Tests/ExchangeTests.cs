@@ -53,6 +53,7 @@ namespace EWS2EWSMigrations.Tests
         public void ExchangeToExchange_CopiesFoldersAndMessages_AtMostTenAFolderUnlicensed()
         {
             string store = Accounts.NewStore();
+            int temporary = Session.TempFiles();
             Ui.Run(() =>
             {
                 Form1 form = ConnectedExchangeToExchange(store);
@@ -63,6 +64,7 @@ namespace EWS2EWSMigrations.Tests
             Assert.Equal(10, Accounts.Items(Accounts.Folder(store, Accounts.Destination, "Inbox")).Length);
             Assert.Equal(new[] { "Project note 1", "Project note 2" }, Accounts.Subjects(Accounts.Folder(store, Accounts.Destination, "Projects")));
             Assert.Equal(new[] { "Report 2024" }, Accounts.Subjects(Accounts.Folder(store, Accounts.Destination, "Projects", "2024")));
+            Assert.Equal(temporary, Session.TempFiles());
         }
 
         [Fact]
@@ -70,6 +72,7 @@ namespace EWS2EWSMigrations.Tests
         {
             string store = Accounts.NewStore();
             Accounts.ResetImap(Accounts.Destination, false);
+            int temporary = Session.TempFiles();
             Ui.Run(() =>
             {
                 Form1 form = Session.Start();
@@ -81,6 +84,7 @@ namespace EWS2EWSMigrations.Tests
             Assert.InRange(Accounts.ImapSubjects(Accounts.Destination, "Inbox").Length, 9, 10);
             Assert.Equal(new[] { "Project note 1", "Project note 2" }, Accounts.ImapSubjects(Accounts.Destination, "Projects"));
             Assert.Equal(new[] { "Report 2024" }, Accounts.ImapSubjects(Accounts.Destination, "Projects/2024"));
+            Assert.Equal(temporary, Session.TempFiles());
         }
 
         [Fact]
