@@ -385,6 +385,7 @@ namespace EWS2EWSMigrations
                                     catch (Exception ex)
                                     {
                                         AddLog("Insufficient access rights " + ex.Message);
+                                        m.MigrationsStatus = "Failed";
                                     }
                                 }
                                 #endregion
@@ -411,6 +412,7 @@ namespace EWS2EWSMigrations
                                     catch (Exception ex)
                                     {
                                         AddLog("Insufficient access rights " + ex.Message);
+                                        m.MigrationsStatus = "Failed";
                                     }
                                 }
                                 #endregion
@@ -536,6 +538,7 @@ namespace EWS2EWSMigrations
                                     catch (Exception ex)
                                     {
                                         AddLog("Insufficient access rights " + ex.Message);
+                                        return null;
                                     }
                                 }
                         }
@@ -659,9 +662,9 @@ namespace EWS2EWSMigrations
                                                 }
                                             }
                                         }
-                                        catch
+                                        catch (Exception ex)
                                         {
-
+                                            AddLog("Exception Caught: " + ex.Message);
                                         }
                                         if (messageLimitMode == "Trial")
                                         {
