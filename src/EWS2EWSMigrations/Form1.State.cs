@@ -98,6 +98,7 @@ namespace EWS2EWSMigrations
             source_defaultusername = login.email_address;
             source_connecting_thread = login.connecting_thread;
             source_MailBoxList = login.MailBoxList;
+            login.Dispose();
             if (source_connecting_thread)
             {
                 SourceMenuButton.Enabled = false;
@@ -116,6 +117,7 @@ namespace EWS2EWSMigrations
             login.ShowDialog();
             dest_exchange_client = login.exchange_client;
             SetDestination(login);
+            login.Dispose();
         }
 
         private void Show_DestinationType_Credential(string type)
@@ -124,6 +126,7 @@ namespace EWS2EWSMigrations
             login.ShowDialog();
             dest_imap_client = login.imap_client;
             SetDestination(login);
+            login.Dispose();
         }
 
         private void SetDestination(CredentialDialog login)

@@ -31,6 +31,7 @@ namespace EWS2EWSMigrations
             if (messageLimitMode == "") {
                 ShowMessage("Please load the visiable mailbox!");
                 System.Windows.Forms.MessageBox.Show("Please load the visiable mailbox!");
+                return;
             }
 
             isBusy = true;
