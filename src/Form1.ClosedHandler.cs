@@ -4,8 +4,11 @@ namespace EWS2EWSMigrations
 {
     public partial class Form1 : Form
     {
-        private sealed partial class ClosedHandler
+        private sealed class ClosedHandler
         {
+            internal IMAPLogin ImapLogin;
+            internal Form1 OwnerForm;
+
             internal void HandleFormClosed(object o, FormClosedEventArgs arg)
             {
                 if (ImapLogin != null)
