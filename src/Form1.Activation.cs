@@ -43,9 +43,9 @@ namespace EWS2EWSMigrations
             statusLabel.Refresh();
             detailLabel.Text = "     Source / Destination";
             detailLabel.Refresh();
-            LoadToolButton.Enabled = true;
+            StartMigrationToolButton.Enabled = true;
             exitButton.Enabled = true;
-            IncludeArchiveCheck.Enabled = true;
+            MigrateAllCheck.Enabled = true;
             optionsGroup.Enabled = true;
             mStop = false;
             startButton.Enabled = true;

@@ -27,12 +27,12 @@ namespace EWS2EWSMigrations
             this.startButton = new System.Windows.Forms.Button();
             this.exitButton = new System.Windows.Forms.Button();
             this.optionsGroup = new System.Windows.Forms.GroupBox();
-            this.IncludeTasksCheck = new System.Windows.Forms.CheckBox();
             this.IncludeNotesCheck = new System.Windows.Forms.CheckBox();
+            this.IncludeTasksCheck = new System.Windows.Forms.CheckBox();
             this.IncludeCalendarCheck = new System.Windows.Forms.CheckBox();
             this.IncludeContactsCheck = new System.Windows.Forms.CheckBox();
             this.IncludeMailCheck = new System.Windows.Forms.CheckBox();
-            this.IncludeArchiveCheck = new System.Windows.Forms.CheckBox();
+            this.MigrateAllCheck = new System.Windows.Forms.CheckBox();
             this.detailLabel = new System.Windows.Forms.Label();
             this.headerPicture = new System.Windows.Forms.PictureBox();
             this.mainToolStrip = new System.Windows.Forms.ToolStrip();
@@ -44,13 +44,13 @@ namespace EWS2EWSMigrations
             this.destExchangeMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.destImapMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolSeparator2 = new System.Windows.Forms.ToolStripSeparator();
-            this.LoadToolButton = new System.Windows.Forms.ToolStripButton();
+            this.StartMigrationToolButton = new System.Windows.Forms.ToolStripButton();
             this.toolSeparator3 = new System.Windows.Forms.ToolStripSeparator();
-            this.StartToolButton = new System.Windows.Forms.ToolStripButton();
+            this.ResetListToolButton = new System.Windows.Forms.ToolStripButton();
             this.toolSeparator4 = new System.Windows.Forms.ToolStripSeparator();
             this.ActivateToolButton = new System.Windows.Forms.ToolStripButton();
             this.toolSeparator5 = new System.Windows.Forms.ToolStripSeparator();
-            this.LoadMailboxesToolButton = new System.Windows.Forms.ToolStripButton();
+            this.ExitProgramToolButton = new System.Windows.Forms.ToolStripButton();
             this.noteLabel = new System.Windows.Forms.Label();
             this.splitContainer = new System.Windows.Forms.SplitContainer();
             this.logListView = new Paravit.FastObjectListView();
@@ -111,7 +111,7 @@ namespace EWS2EWSMigrations
             this.folderListView.UseSubItemCheckBoxes = true;
             this.folderListView.View = System.Windows.Forms.View.Details;
             this.folderListView.VirtualMode = true;
-            this.folderListView.SelectedIndexChanged += new System.EventHandler(this.OnMappingButtonClick);
+            this.folderListView.SelectedIndexChanged += new System.EventHandler(this.OnMappingSelectionChanged);
             this.folderListView.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.OnMappingKeyPress);
             // 
             // sourceColumn
@@ -195,8 +195,8 @@ namespace EWS2EWSMigrations
             // 
             this.optionsGroup.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-            this.optionsGroup.Controls.Add(this.IncludeTasksCheck);
             this.optionsGroup.Controls.Add(this.IncludeNotesCheck);
+            this.optionsGroup.Controls.Add(this.IncludeTasksCheck);
             this.optionsGroup.Controls.Add(this.IncludeCalendarCheck);
             this.optionsGroup.Controls.Add(this.IncludeContactsCheck);
             this.optionsGroup.Controls.Add(this.IncludeMailCheck);
@@ -206,27 +206,27 @@ namespace EWS2EWSMigrations
             this.optionsGroup.TabIndex = 12;
             this.optionsGroup.TabStop = false;
             // 
-            // IncludeTasksCheck
-            // 
-            this.IncludeTasksCheck.AutoSize = true;
-            this.IncludeTasksCheck.Location = new System.Drawing.Point(433, 23);
-            this.IncludeTasksCheck.Name = Resources2.StringResources.GetString(14028);
-            this.IncludeTasksCheck.Size = new System.Drawing.Size(86, 17);
-            this.IncludeTasksCheck.TabIndex = 5;
-            this.IncludeTasksCheck.Text = Resources2.StringResources.GetString(14050);
-            this.IncludeTasksCheck.UseVisualStyleBackColor = true;
-            this.IncludeTasksCheck.CheckedChanged += new System.EventHandler(this.OnTasksOptionChanged);
-            // 
             // IncludeNotesCheck
             // 
             this.IncludeNotesCheck.AutoSize = true;
-            this.IncludeNotesCheck.Location = new System.Drawing.Point(341, 23);
-            this.IncludeNotesCheck.Name = Resources2.StringResources.GetString(14078);
-            this.IncludeNotesCheck.Size = new System.Drawing.Size(55, 17);
-            this.IncludeNotesCheck.TabIndex = 4;
-            this.IncludeNotesCheck.Text = Resources2.StringResources.GetString(14100);
+            this.IncludeNotesCheck.Location = new System.Drawing.Point(433, 23);
+            this.IncludeNotesCheck.Name = Resources2.StringResources.GetString(14028);
+            this.IncludeNotesCheck.Size = new System.Drawing.Size(86, 17);
+            this.IncludeNotesCheck.TabIndex = 5;
+            this.IncludeNotesCheck.Text = Resources2.StringResources.GetString(14050);
             this.IncludeNotesCheck.UseVisualStyleBackColor = true;
-            this.IncludeNotesCheck.CheckedChanged += new System.EventHandler(this.OnCalendarOptionChanged);
+            this.IncludeNotesCheck.CheckedChanged += new System.EventHandler(this.OnNotesOptionChanged);
+            // 
+            // IncludeTasksCheck
+            // 
+            this.IncludeTasksCheck.AutoSize = true;
+            this.IncludeTasksCheck.Location = new System.Drawing.Point(341, 23);
+            this.IncludeTasksCheck.Name = Resources2.StringResources.GetString(14078);
+            this.IncludeTasksCheck.Size = new System.Drawing.Size(55, 17);
+            this.IncludeTasksCheck.TabIndex = 4;
+            this.IncludeTasksCheck.Text = Resources2.StringResources.GetString(14100);
+            this.IncludeTasksCheck.UseVisualStyleBackColor = true;
+            this.IncludeTasksCheck.CheckedChanged += new System.EventHandler(this.OnTasksOptionChanged);
             // 
             // IncludeCalendarCheck
             // 
@@ -237,7 +237,7 @@ namespace EWS2EWSMigrations
             this.IncludeCalendarCheck.TabIndex = 3;
             this.IncludeCalendarCheck.Text = Resources2.StringResources.GetString(14136);
             this.IncludeCalendarCheck.UseVisualStyleBackColor = true;
-            this.IncludeCalendarCheck.CheckedChanged += new System.EventHandler(this.OnContactsOptionChanged);
+            this.IncludeCalendarCheck.CheckedChanged += new System.EventHandler(this.OnCalendarOptionChanged);
             // 
             // IncludeContactsCheck
             // 
@@ -248,7 +248,7 @@ namespace EWS2EWSMigrations
             this.IncludeContactsCheck.TabIndex = 2;
             this.IncludeContactsCheck.Text = Resources2.StringResources.GetString(14178);
             this.IncludeContactsCheck.UseVisualStyleBackColor = true;
-            this.IncludeContactsCheck.CheckedChanged += new System.EventHandler(this.OnFoldersOptionChanged);
+            this.IncludeContactsCheck.CheckedChanged += new System.EventHandler(this.OnContactsOptionChanged);
             // 
             // IncludeMailCheck
             // 
@@ -261,17 +261,17 @@ namespace EWS2EWSMigrations
             this.IncludeMailCheck.UseVisualStyleBackColor = true;
             this.IncludeMailCheck.CheckedChanged += new System.EventHandler(this.OnMailOptionChanged);
             // 
-            // IncludeArchiveCheck
+            // MigrateAllCheck
             // 
-            this.IncludeArchiveCheck.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.IncludeArchiveCheck.AutoSize = true;
-            this.IncludeArchiveCheck.Location = new System.Drawing.Point(8, 501);
-            this.IncludeArchiveCheck.Name = Resources2.StringResources.GetString(14232);
-            this.IncludeArchiveCheck.Size = new System.Drawing.Size(138, 17);
-            this.IncludeArchiveCheck.TabIndex = 0;
-            this.IncludeArchiveCheck.Text = Resources2.StringResources.GetString(14254);
-            this.IncludeArchiveCheck.UseVisualStyleBackColor = true;
-            this.IncludeArchiveCheck.CheckedChanged += new System.EventHandler(this.OnSelectAllChanged);
+            this.MigrateAllCheck.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+            this.MigrateAllCheck.AutoSize = true;
+            this.MigrateAllCheck.Location = new System.Drawing.Point(8, 501);
+            this.MigrateAllCheck.Name = Resources2.StringResources.GetString(14232);
+            this.MigrateAllCheck.Size = new System.Drawing.Size(138, 17);
+            this.MigrateAllCheck.TabIndex = 0;
+            this.MigrateAllCheck.Text = Resources2.StringResources.GetString(14254);
+            this.MigrateAllCheck.UseVisualStyleBackColor = true;
+            this.MigrateAllCheck.CheckedChanged += new System.EventHandler(this.OnSelectAllChanged);
             // 
             // detailLabel
             // 
@@ -303,13 +303,13 @@ namespace EWS2EWSMigrations
             this.toolSeparator1,
             this.DestinationMenuButton,
             this.toolSeparator2,
-            this.LoadToolButton,
+            this.StartMigrationToolButton,
             this.toolSeparator3,
-            this.StartToolButton,
+            this.ResetListToolButton,
             this.toolSeparator4,
             this.ActivateToolButton,
             this.toolSeparator5,
-            this.LoadMailboxesToolButton});
+            this.ExitProgramToolButton});
             this.mainToolStrip.Location = new System.Drawing.Point(0, 75);
             this.mainToolStrip.Name = Resources2.StringResources.GetString(14364);
             this.mainToolStrip.RenderMode = System.Windows.Forms.ToolStripRenderMode.System;
@@ -328,7 +328,7 @@ namespace EWS2EWSMigrations
             this.SourceMenuButton.Name = Resources2.StringResources.GetString(14436);
             this.SourceMenuButton.Size = new System.Drawing.Size(88, 44);
             this.SourceMenuButton.Text = Resources2.StringResources.GetString(13508);
-            this.SourceMenuButton.Click += new System.EventHandler(this.HandlePlaceholderOne);
+            this.SourceMenuButton.Click += new System.EventHandler(this.OnSourceMenuClick);
             // 
             // sourceExchangeMenuItem
             // 
@@ -360,7 +360,7 @@ namespace EWS2EWSMigrations
             this.DestinationMenuButton.Name = Resources2.StringResources.GetString(14706);
             this.DestinationMenuButton.Size = new System.Drawing.Size(112, 44);
             this.DestinationMenuButton.Text = Resources2.StringResources.GetString(13614);
-            this.DestinationMenuButton.Click += new System.EventHandler(this.HandlePlaceholderTwo);
+            this.DestinationMenuButton.Click += new System.EventHandler(this.OnDestinationMenuClick);
             // 
             // destExchangeMenuItem
             // 
@@ -381,30 +381,30 @@ namespace EWS2EWSMigrations
             this.toolSeparator2.Name = Resources2.StringResources.GetString(14846);
             this.toolSeparator2.Size = new System.Drawing.Size(6, 47);
             // 
-            // LoadToolButton
+            // StartMigrationToolButton
             // 
-            this.LoadToolButton.Image = ((System.Drawing.Image)(resources.GetObject(Resources2.StringResources.GetString(14888))));
-            this.LoadToolButton.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
-            this.LoadToolButton.ImageTransparentColor = System.Drawing.Color.Magenta;
-            this.LoadToolButton.Name = Resources2.StringResources.GetString(14936);
-            this.LoadToolButton.Size = new System.Drawing.Size(122, 44);
-            this.LoadToolButton.Text = Resources2.StringResources.GetString(13948);
-            this.LoadToolButton.Click += new System.EventHandler(this.OnStartMenuClick);
+            this.StartMigrationToolButton.Image = ((System.Drawing.Image)(resources.GetObject(Resources2.StringResources.GetString(14888))));
+            this.StartMigrationToolButton.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
+            this.StartMigrationToolButton.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.StartMigrationToolButton.Name = Resources2.StringResources.GetString(14936);
+            this.StartMigrationToolButton.Size = new System.Drawing.Size(122, 44);
+            this.StartMigrationToolButton.Text = Resources2.StringResources.GetString(13948);
+            this.StartMigrationToolButton.Click += new System.EventHandler(this.OnStartMenuClick);
             // 
             // toolSeparator3
             // 
             this.toolSeparator3.Name = Resources2.StringResources.GetString(14972);
             this.toolSeparator3.Size = new System.Drawing.Size(6, 47);
             // 
-            // StartToolButton
+            // ResetListToolButton
             // 
-            this.StartToolButton.Image = ((System.Drawing.Image)(resources.GetObject(Resources2.StringResources.GetString(15014))));
-            this.StartToolButton.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
-            this.StartToolButton.ImageTransparentColor = System.Drawing.Color.Magenta;
-            this.StartToolButton.Name = Resources2.StringResources.GetString(15062);
-            this.StartToolButton.Size = new System.Drawing.Size(86, 44);
-            this.StartToolButton.Text = Resources2.StringResources.GetString(15098);
-            this.StartToolButton.Click += new System.EventHandler(this.OnResetClick);
+            this.ResetListToolButton.Image = ((System.Drawing.Image)(resources.GetObject(Resources2.StringResources.GetString(15014))));
+            this.ResetListToolButton.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
+            this.ResetListToolButton.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.ResetListToolButton.Name = Resources2.StringResources.GetString(15062);
+            this.ResetListToolButton.Size = new System.Drawing.Size(86, 44);
+            this.ResetListToolButton.Text = Resources2.StringResources.GetString(15098);
+            this.ResetListToolButton.Click += new System.EventHandler(this.OnResetClick);
             // 
             // toolSeparator4
             // 
@@ -426,15 +426,15 @@ namespace EWS2EWSMigrations
             this.toolSeparator5.Name = Resources2.StringResources.GetString(15280);
             this.toolSeparator5.Size = new System.Drawing.Size(6, 47);
             // 
-            // LoadMailboxesToolButton
+            // ExitProgramToolButton
             // 
-            this.LoadMailboxesToolButton.Image = ((System.Drawing.Image)(resources.GetObject(Resources2.StringResources.GetString(15322))));
-            this.LoadMailboxesToolButton.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
-            this.LoadMailboxesToolButton.ImageTransparentColor = System.Drawing.Color.Magenta;
-            this.LoadMailboxesToolButton.Name = Resources2.StringResources.GetString(15370);
-            this.LoadMailboxesToolButton.Size = new System.Drawing.Size(86, 44);
-            this.LoadMailboxesToolButton.Text = Resources2.StringResources.GetString(15406);
-            this.LoadMailboxesToolButton.Click += new System.EventHandler(this.OnLoadMailboxesClick);
+            this.ExitProgramToolButton.Image = ((System.Drawing.Image)(resources.GetObject(Resources2.StringResources.GetString(15322))));
+            this.ExitProgramToolButton.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
+            this.ExitProgramToolButton.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.ExitProgramToolButton.Name = Resources2.StringResources.GetString(15370);
+            this.ExitProgramToolButton.Size = new System.Drawing.Size(86, 44);
+            this.ExitProgramToolButton.Text = Resources2.StringResources.GetString(15406);
+            this.ExitProgramToolButton.Click += new System.EventHandler(this.OnExitProgramClick);
             // 
             // noteLabel
             // 
@@ -540,7 +540,7 @@ namespace EWS2EWSMigrations
             this.Controls.Add(this.startButton);
             this.Controls.Add(this.statusLabel);
             this.Controls.Add(this.progressBar);
-            this.Controls.Add(this.IncludeArchiveCheck);
+            this.Controls.Add(this.MigrateAllCheck);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.Fixed3D;
             this.Icon = ((System.Drawing.Icon)(resources.GetObject(Resources2.StringResources.GetString(982))));
             this.Name = Resources2.StringResources.GetString(15764);
@@ -578,12 +578,12 @@ namespace EWS2EWSMigrations
         private System.Windows.Forms.Button startButton;
         private System.Windows.Forms.Button exitButton;
         private System.Windows.Forms.GroupBox optionsGroup;
-        private System.Windows.Forms.CheckBox IncludeTasksCheck;
         private System.Windows.Forms.CheckBox IncludeNotesCheck;
+        private System.Windows.Forms.CheckBox IncludeTasksCheck;
         private System.Windows.Forms.CheckBox IncludeCalendarCheck;
         private System.Windows.Forms.CheckBox IncludeContactsCheck;
         private System.Windows.Forms.CheckBox IncludeMailCheck;
-        private System.Windows.Forms.CheckBox IncludeArchiveCheck;
+        private System.Windows.Forms.CheckBox MigrateAllCheck;
         private System.Windows.Forms.Label detailLabel;
         private System.Windows.Forms.PictureBox headerPicture;
         private System.Windows.Forms.ToolStrip mainToolStrip;
@@ -595,13 +595,13 @@ namespace EWS2EWSMigrations
         private System.Windows.Forms.ToolStripMenuItem destExchangeMenuItem;
         private System.Windows.Forms.ToolStripMenuItem destImapMenuItem;
         private System.Windows.Forms.ToolStripSeparator toolSeparator2;
-        private System.Windows.Forms.ToolStripButton LoadToolButton;
+        private System.Windows.Forms.ToolStripButton StartMigrationToolButton;
         private System.Windows.Forms.ToolStripSeparator toolSeparator3;
-        private System.Windows.Forms.ToolStripButton StartToolButton;
+        private System.Windows.Forms.ToolStripButton ResetListToolButton;
         private System.Windows.Forms.ToolStripSeparator toolSeparator4;
         private System.Windows.Forms.ToolStripButton ActivateToolButton;
         private System.Windows.Forms.ToolStripSeparator toolSeparator5;
-        private System.Windows.Forms.ToolStripButton LoadMailboxesToolButton;
+        private System.Windows.Forms.ToolStripButton ExitProgramToolButton;
         private System.Windows.Forms.Label noteLabel;
         private System.Windows.Forms.SplitContainer splitContainer;
         private Paravit.FastObjectListView logListView;

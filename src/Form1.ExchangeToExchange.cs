@@ -72,12 +72,12 @@ namespace EWS2EWSMigrations
                             items = GetExchangeItems(folder);
                             migrate = true;
                         }
-                        else if (IncludeNotesCheck.Checked && folder.FolderClass.ToLower() == "ipf.task")
+                        else if (IncludeTasksCheck.Checked && folder.FolderClass.ToLower() == "ipf.task")
                         {
                             items = GetExchangeItems(folder);
                             migrate = true;
                         }
-                        else if (IncludeTasksCheck.Checked && folder.FolderClass.ToLower() == "ipf.appointment")
+                        else if (IncludeNotesCheck.Checked && folder.FolderClass.ToLower() == "ipf.appointment")
                         {
                             items = GetExchangeItems(folder);
                             migrate = true;
@@ -183,7 +183,7 @@ namespace EWS2EWSMigrations
                                         }
                                         else if (folder.FolderClass.ToLower().Contains("ipf.task"))
                                         {
-                                            if (IncludeNotesCheck.Checked)
+                                            if (IncludeTasksCheck.Checked)
                                             {
                                                 subject = "Task item";
                                                 propertySet = new PropertySet(ItemSchema.MimeContent);

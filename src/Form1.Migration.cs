@@ -91,7 +91,7 @@ namespace EWS2EWSMigrations
                 #endregion
                 if (mailboxMigrationList != null)
                 {
-                    IncludeArchiveCheck.Enabled = true;
+                    MigrateAllCheck.Enabled = true;
                     folderListView.Refresh();
                 }
         }
@@ -203,7 +203,7 @@ namespace EWS2EWSMigrations
 
         }
 
-        private void OnMappingButtonClick(object sender, EventArgs e)
+        private void OnMappingSelectionChanged(object sender, EventArgs e)
         {
             if (isBusy)
             {
@@ -232,13 +232,13 @@ namespace EWS2EWSMigrations
 
         private void OnSelectAllChanged(object sender, EventArgs e)
         {
-            if (IncludeArchiveCheck.Checked)
+            if (MigrateAllCheck.Checked)
             {
                 IncludeMailCheck.Checked = true;
                 IncludeContactsCheck.Checked = true;
                 IncludeCalendarCheck.Checked = true;
-                IncludeNotesCheck.Checked = true;
                 IncludeTasksCheck.Checked = true;
+                IncludeNotesCheck.Checked = true;
                 optionsGroup.Enabled = false;
                 optionsGroup.Enabled = false;
             }
@@ -248,52 +248,52 @@ namespace EWS2EWSMigrations
                 IncludeMailCheck.Checked = false;
                 IncludeContactsCheck.Checked = true;
                 IncludeCalendarCheck.Checked = true;
-                IncludeNotesCheck.Checked = true;
                 IncludeTasksCheck.Checked = true;
+                IncludeNotesCheck.Checked = true;
             }
         }
 
         private void OnMailOptionChanged(object sender, EventArgs e)
         {
-            if (IncludeMailCheck.Checked && IncludeContactsCheck.Checked && IncludeCalendarCheck.Checked && IncludeNotesCheck.Checked && IncludeTasksCheck.Checked)
+            if (IncludeMailCheck.Checked && IncludeContactsCheck.Checked && IncludeCalendarCheck.Checked && IncludeTasksCheck.Checked && IncludeNotesCheck.Checked)
             {
-                IncludeArchiveCheck.Checked = true;
-                optionsGroup.Enabled = false;
-            }
-        }
-
-        private void OnFoldersOptionChanged(object sender, EventArgs e)
-        {
-            if (IncludeMailCheck.Checked && IncludeContactsCheck.Checked && IncludeCalendarCheck.Checked && IncludeNotesCheck.Checked && IncludeTasksCheck.Checked)
-            {
-                IncludeArchiveCheck.Checked = true;
+                MigrateAllCheck.Checked = true;
                 optionsGroup.Enabled = false;
             }
         }
 
         private void OnContactsOptionChanged(object sender, EventArgs e)
         {
-            if (IncludeMailCheck.Checked && IncludeContactsCheck.Checked && IncludeCalendarCheck.Checked && IncludeNotesCheck.Checked && IncludeTasksCheck.Checked)
+            if (IncludeMailCheck.Checked && IncludeContactsCheck.Checked && IncludeCalendarCheck.Checked && IncludeTasksCheck.Checked && IncludeNotesCheck.Checked)
             {
-                IncludeArchiveCheck.Checked = true;
+                MigrateAllCheck.Checked = true;
                 optionsGroup.Enabled = false;
             }
         }
 
         private void OnCalendarOptionChanged(object sender, EventArgs e)
         {
-            if (IncludeMailCheck.Checked && IncludeContactsCheck.Checked && IncludeCalendarCheck.Checked && IncludeNotesCheck.Checked && IncludeTasksCheck.Checked)
+            if (IncludeMailCheck.Checked && IncludeContactsCheck.Checked && IncludeCalendarCheck.Checked && IncludeTasksCheck.Checked && IncludeNotesCheck.Checked)
             {
-                IncludeArchiveCheck.Checked = true;
+                MigrateAllCheck.Checked = true;
                 optionsGroup.Enabled = false;
             }
         }
 
         private void OnTasksOptionChanged(object sender, EventArgs e)
         {
-            if (IncludeMailCheck.Checked && IncludeContactsCheck.Checked && IncludeCalendarCheck.Checked && IncludeNotesCheck.Checked && IncludeTasksCheck.Checked)
+            if (IncludeMailCheck.Checked && IncludeContactsCheck.Checked && IncludeCalendarCheck.Checked && IncludeTasksCheck.Checked && IncludeNotesCheck.Checked)
             {
-                IncludeArchiveCheck.Checked = true;
+                MigrateAllCheck.Checked = true;
+                optionsGroup.Enabled = false;
+            }
+        }
+
+        private void OnNotesOptionChanged(object sender, EventArgs e)
+        {
+            if (IncludeMailCheck.Checked && IncludeContactsCheck.Checked && IncludeCalendarCheck.Checked && IncludeTasksCheck.Checked && IncludeNotesCheck.Checked)
+            {
+                MigrateAllCheck.Checked = true;
                 optionsGroup.Enabled = false;
             }
         }
@@ -461,11 +461,11 @@ namespace EWS2EWSMigrations
             detailLabel.Refresh();
             SourceMenuButton.Enabled = true;
             startButton.Enabled = true;
-            IncludeArchiveCheck.Enabled = true;
+            MigrateAllCheck.Enabled = true;
             optionsGroup.Enabled = true;
             isBusy = false;
-            LoadToolButton.Enabled = true;
-            StartToolButton.Enabled = true;
+            StartMigrationToolButton.Enabled = true;
+            ResetListToolButton.Enabled = true;
             progressBar.Style = ProgressBarStyle.Continuous;
         }
 

@@ -35,7 +35,7 @@ namespace EWS2EWSMigrations
             }
 
             isBusy = true;
-            StartToolButton.Enabled = false;
+            ResetListToolButton.Enabled = false;
 
             migrationWorker = new BackgroundWorker();
             migrationWorker.WorkerReportsProgress = true;
@@ -47,22 +47,22 @@ namespace EWS2EWSMigrations
                 migrationWorker.RunWorkerAsync();
             }
             startButton.Enabled = false;
-            LoadToolButton.Enabled = false;
-            IncludeArchiveCheck.Enabled = false;
+            StartMigrationToolButton.Enabled = false;
+            MigrateAllCheck.Enabled = false;
             optionsGroup.Enabled = false;
         }
 
-        private void HandlePlaceholderOne(object o, EventArgs e) {
+        private void OnSourceMenuClick(object o, EventArgs e) {
         }
 
-        private void HandlePlaceholderTwo(object o, EventArgs e) {
+        private void OnDestinationMenuClick(object o, EventArgs e) {
         }
 
         private void OnStartMenuClick(object o, EventArgs e) {
             StartMigration(null, null);
         }
 
-        private void OnLoadMailboxesClick(object o, System.EventArgs e) {
+        private void OnExitProgramClick(object o, System.EventArgs e) {
             ConfirmExit();
         }
 
@@ -98,8 +98,8 @@ namespace EWS2EWSMigrations
         private void OnSourceExchangeSelected(object sender, EventArgs e) {
             sourceType = "office365";
             Show_SourceType_Credential(sourceType);
-            IncludeArchiveCheck.Enabled = true;
-            IncludeArchiveCheck.Checked = true;
+            MigrateAllCheck.Enabled = true;
+            MigrateAllCheck.Checked = true;
 
             IncludeMailCheck.Enabled = false;
             IncludeMailCheck.Checked = true;
@@ -110,11 +110,11 @@ namespace EWS2EWSMigrations
             IncludeCalendarCheck.Enabled = false;
             IncludeCalendarCheck.Checked = true;
 
-            IncludeNotesCheck.Enabled = false;
-            IncludeNotesCheck.Checked = true;
-
             IncludeTasksCheck.Enabled = false;
             IncludeTasksCheck.Checked = true;
+
+            IncludeNotesCheck.Enabled = false;
+            IncludeNotesCheck.Checked = true;
         }
 
         private void LoadImapMailboxes(string type) {
@@ -148,8 +148,8 @@ namespace EWS2EWSMigrations
 
         private void OnSourceImapSelected(object o, EventArgs e) {
             sourceType = "onpremise";
-            IncludeArchiveCheck.Enabled = false;
-            IncludeArchiveCheck.Checked = false;
+            MigrateAllCheck.Enabled = false;
+            MigrateAllCheck.Checked = false;
 
             IncludeMailCheck.Enabled = false;
             IncludeMailCheck.Checked = true;
@@ -160,11 +160,11 @@ namespace EWS2EWSMigrations
             IncludeCalendarCheck.Enabled = false;
             IncludeCalendarCheck.Checked = false;
 
-            IncludeNotesCheck.Enabled = false;
-            IncludeNotesCheck.Checked = false;
-
             IncludeTasksCheck.Enabled = false;
             IncludeTasksCheck.Checked = false;
+
+            IncludeNotesCheck.Enabled = false;
+            IncludeNotesCheck.Checked = false;
             LoadImapMailboxes(sourceType);
         }
 

@@ -21,7 +21,7 @@ namespace EWS2EWSMigrations.Tests
             {
                 Form1 form = Session.Start();
                 Session.Exchange(form, "OnSourceExchangeSelected", store, Accounts.Source);
-                Ui.Get<System.Windows.Forms.CheckBox>(form, "IncludeArchiveCheck").Checked = allItems;
+                Ui.Get<System.Windows.Forms.CheckBox>(form, "MigrateAllCheck").Checked = allItems;
                 Session.Exchange(form, "OnDestExchangeSelected", store, Accounts.Destination);
                 Session.Migrate(form);
                 log = Session.Log(form);

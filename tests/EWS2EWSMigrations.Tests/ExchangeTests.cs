@@ -59,7 +59,7 @@ namespace EWS2EWSMigrations.Tests
                 Form1 form = ConnectedExchangeToExchange(store);
                 Session.Migrate(form);
                 Assert.Equal("Completed", Session.Rows(form).Single().MigrationsStatus);
-                Assert.True(Ui.Get<Button>(form, "startButton").Enabled && Ui.Get<ToolStripButton>(form, "LoadToolButton").Enabled);
+                Assert.True(Ui.Get<Button>(form, "startButton").Enabled && Ui.Get<ToolStripButton>(form, "StartMigrationToolButton").Enabled);
             });
             Assert.Equal(10, Accounts.Items(Accounts.Folder(store, Accounts.Destination, "Inbox")).Length);
             Assert.Equal(new[] { "Project note 1", "Project note 2" }, Accounts.Subjects(Accounts.Folder(store, Accounts.Destination, "Projects")));

@@ -68,9 +68,9 @@ namespace EWS2EWSMigrations.Tests
             Ui.Run(() =>
             {
                 Form1 form = Session.Start();
-                CheckBox all = Ui.Get<CheckBox>(form, "IncludeArchiveCheck");
+                CheckBox all = Ui.Get<CheckBox>(form, "MigrateAllCheck");
                 CheckBox mails = Ui.Get<CheckBox>(form, "IncludeMailCheck");
-                string[] others = { "IncludeContactsCheck", "IncludeCalendarCheck", "IncludeNotesCheck", "IncludeTasksCheck" };
+                string[] others = { "IncludeContactsCheck", "IncludeCalendarCheck", "IncludeTasksCheck", "IncludeNotesCheck" };
                 GroupBox group = Ui.Get<GroupBox>(form, "optionsGroup");
 
                 all.Checked = true;
@@ -135,7 +135,7 @@ namespace EWS2EWSMigrations.Tests
                 Form1 form = Session.Start();
                 string asked = null;
                 Ui.OnDialogs(box => { asked = Session.MessageText(box); Ui.Click(box, "No"); });
-                Ui.Call(form, "OnLoadMailboxesClick", null, EventArgs.Empty);
+                Ui.Call(form, "OnExitProgramClick", null, EventArgs.Empty);
                 Assert.Equal("Are you sure you want to Exit", asked);
                 Assert.True(form.Visible);
 
