@@ -530,62 +530,62 @@ namespace EWS2EWSMigrations
                 try
                 {
                     // Email Addresses
-                    bool bbEmail1 = false;
+                    bool hasEmail1 = false;
                     string email1Name = mapiContact.ElectronicAddresses.Email1.DisplayName;
                     if (!string.IsNullOrEmpty(email1Name))
                     {
                         email1.Name = email1Name;
-                        bbEmail1 = true;
+                        hasEmail1 = true;
                     }
 
                     string email1Address = mapiContact.ElectronicAddresses.Email1.EmailAddress;
                     if (!string.IsNullOrEmpty(email1Address))
                     {
                         email1.Address = email1Address;
-                        bbEmail1 = true;
+                        hasEmail1 = true;
                     }
 
-                    bool bbEmail2 = false;
+                    bool hasEmail2 = false;
                     string email2Name = mapiContact.ElectronicAddresses.Email2.DisplayName;
                     if (!string.IsNullOrEmpty(email2Name))
                     {
                         email2.Name = email2Name;
-                        bbEmail2 = true;
+                        hasEmail2 = true;
                     }
 
                     string email2Address = mapiContact.ElectronicAddresses.Email2.EmailAddress;
                     if (!string.IsNullOrEmpty(email2Address))
                     {
                         email2.Address = email2Address;
-                        bbEmail2 = true;
+                        hasEmail2 = true;
                     }
 
-                    bool bbEmail3 = false;
+                    bool hasEmail3 = false;
                     string email3Name = mapiContact.ElectronicAddresses.Email3.DisplayName;
                     if (!string.IsNullOrEmpty(email3Name))
                     {
                         email3.Name = email3Name;
-                        bbEmail3 = true;
+                        hasEmail3 = true;
                     }
 
                     string email3Address = mapiContact.ElectronicAddresses.Email3.EmailAddress;
                     if (!string.IsNullOrEmpty(email3Address))
                     {
                         email3.Address = email3Address;
-                        bbEmail3 = true;
+                        hasEmail3 = true;
                     }
 
-                    if (bbEmail1 && email1.Address != null)
+                    if (hasEmail1 && email1.Address != null)
                     {
                         contact.EmailAddresses[EmailAddressKey.EmailAddress1] = email1;
                     }
 
-                    if (bbEmail2 && email2.Address != null)
+                    if (hasEmail2 && email2.Address != null)
                     {
                         contact.EmailAddresses[EmailAddressKey.EmailAddress2] = email2;
                     }
 
-                    if (bbEmail3 && email3.Address != null)
+                    if (hasEmail3 && email3.Address != null)
                     {
                         contact.EmailAddresses[EmailAddressKey.EmailAddress3] = email3;
                     }

@@ -87,7 +87,7 @@ namespace EWS2EWSMigrations
                         }
                         try
                         {
-                            if (pageItems.NextPage != null && pageItems.NextPage != null)
+                            if (pageItems.NextPage != null)
                             {
                                 pageItems = source_imap_client.ListMessagesByPage(pageItems.NextPage);
                             }
@@ -108,7 +108,7 @@ namespace EWS2EWSMigrations
             catch { }
             return messages;
         }
-        private void MigrateImapFolders2(Aspose.Email.Clients.Imap.ImapFolderInfoCollection childFolders, string currentFolderPath, string cur_folder_name)
+        private void MigrateImapFoldersToExchange(Aspose.Email.Clients.Imap.ImapFolderInfoCollection childFolders, string currentFolderPath, string destinationmailbox)
         {
             foreach (Aspose.Email.Clients.Imap.ImapFolderInfo childFolder in childFolders)
             {
@@ -118,10 +118,10 @@ namespace EWS2EWSMigrations
                     string newName = oldName.Replace(source_imap_client.Delimiter, System.IO.Path.DirectorySeparatorChar.ToString());
                     if (childFolder.HasChildren)
                     {
-                        Aspose.Email.Clients.Imap.ImapFolderInfoCollection childFolders1 = source_imap_client.ListFolders(childFolder.Name);
-                        MigrateImapFolders2(childFolders1, newName, cur_folder_name);
+                        Aspose.Email.Clients.Imap.ImapFolderInfoCollection subfolders = source_imap_client.ListFolders(childFolder.Name);
+                        MigrateImapFoldersToExchange(subfolders, newName, destinationmailbox);
                     }
-                    Microsoft.Exchange.WebServices.Data.Folder server_folder = GetOrCreateDestinationFolder(newName, "IPF.Note", cur_folder_name);
+                    Microsoft.Exchange.WebServices.Data.Folder server_folder = GetOrCreateDestinationFolder(newName, "IPF.Note", destinationmailbox);
                     if (startButton.InvokeRequired)
                     {
                         startButton.Invoke(new MethodInvoker(delegate {
@@ -175,10 +175,10 @@ namespace EWS2EWSMigrations
                                         string str_subject = cur_message_download.Subject;
                                         if (IncludeMailCheck.Checked == true)
                                         {
-                                            Aspose.Email.MailMessage msgsourc = source_imap_client.FetchMessage(cur_message_download.UniqueId);
-                                            if (msgsourc != null)
+                                            Aspose.Email.MailMessage sourceMessage = source_imap_client.FetchMessage(cur_message_download.UniqueId);
+                                            if (sourceMessage != null)
                                             {
-                                                UploadMailMessage(server_folder.Id, msgsourc);
+                                                UploadMailMessage(server_folder.Id, sourceMessage);
                                             }
                                         }
                                         if (start_migration_download == true)
@@ -328,33 +328,33 @@ namespace EWS2EWSMigrations
                 return null;
             }
         }
-        private List<Item> GetExchangeItems(Microsoft.Exchange.WebServices.Data.Folder source_public_folder)
+        private List<Item> GetExchangeItems(Microsoft.Exchange.WebServices.Data.Folder sourceFolder)
         {
             List<Item> messages = new List<Item>();
             List<ItemId> msgId = new List<ItemId>();
-            Microsoft.Exchange.WebServices.Data.FindItemsResults<Microsoft.Exchange.WebServices.Data.Item> InboxItems = null;
+            Microsoft.Exchange.WebServices.Data.FindItemsResults<Microsoft.Exchange.WebServices.Data.Item> foundItems = null;
             Microsoft.Exchange.WebServices.Data.ItemView itemview = new ItemView(100);
             try
             {
                 do
                 {
-                    InboxItems = source_exchange_client.FindItems(source_public_folder.Id, itemview);
-                    if (InboxItems != null)
+                    foundItems = source_exchange_client.FindItems(sourceFolder.Id, itemview);
+                    if (foundItems != null)
                     {
-                        foreach (Microsoft.Exchange.WebServices.Data.Item item in InboxItems)
+                        foreach (Microsoft.Exchange.WebServices.Data.Item item in foundItems)
                         {
                             if (item != null)
                             {
                                 messages.Add(item);
                             }
                         }
-                        if (InboxItems.NextPageOffset != null)
+                        if (foundItems.NextPageOffset != null)
                         {
-                            itemview.Offset = InboxItems.NextPageOffset.Value;
+                            itemview.Offset = foundItems.NextPageOffset.Value;
                         }
                     }
                 }
-                while (InboxItems.MoreAvailable == true);
+                while (foundItems.MoreAvailable == true);
             }
             catch (Exception ex)
             {
@@ -362,7 +362,7 @@ namespace EWS2EWSMigrations
             }
             return messages;
         }
-        private void MigrateExchangeFolders(Microsoft.Exchange.WebServices.Data.FindFoldersResults childFolders, string folderPath, string cur_folder_name)
+        private void MigrateExchangeFolders(Microsoft.Exchange.WebServices.Data.FindFoldersResults childFolders, string folderPath, string destinationmailbox)
         {
             foreach (Microsoft.Exchange.WebServices.Data.Folder childFolder in childFolders)
             {
@@ -372,8 +372,8 @@ namespace EWS2EWSMigrations
                     string new_string = System.IO.Path.Combine(folderPath, old_string);
                     if (childFolder.ChildFolderCount > 0)
                     {
-                        Microsoft.Exchange.WebServices.Data.FindFoldersResults childFolders1 = source_exchange_client.FindFolders(childFolder.Id, new FolderView(Int32.MaxValue));
-                        MigrateExchangeFolders(childFolders1, new_string, cur_folder_name);
+                        Microsoft.Exchange.WebServices.Data.FindFoldersResults subfolders = source_exchange_client.FindFolders(childFolder.Id, new FolderView(Int32.MaxValue));
+                        MigrateExchangeFolders(subfolders, new_string, destinationmailbox);
                     }
                     if (childFolder.FolderClass == "IPF.Note")
                     {
@@ -391,7 +391,7 @@ namespace EWS2EWSMigrations
                         {
                             startButton.Invoke(new MethodInvoker(delegate {
                                 folderListView.Refresh();
-                                string str = "Folder: " + childFolder.FolderClass.ToString() + " : " + new_string + " is being created.";
+                                string str = "Folder: " + childFolder.FolderClass + " : " + new_string + " is being created.";
                                 detailLabel.Text = str;
                                 statusLabel.Text = "Content Migration Progress";
                                 statusLabel.Refresh();
@@ -402,7 +402,7 @@ namespace EWS2EWSMigrations
                         else
                         {
                             folderListView.Refresh();
-                            string str = "Folder: " + childFolder.FolderClass.ToString() + " : " + new_string + " is being created.";
+                            string str = "Folder: " + childFolder.FolderClass + " : " + new_string + " is being created.";
                             detailLabel.Text = str;
                             statusLabel.Text = "Content Migration Progress";
                             statusLabel.Refresh();
@@ -455,11 +455,11 @@ namespace EWS2EWSMigrations
                                                     string filepath_eml = GetTempFilePath(exportDirectory, "temp_page_" + GetFormNumber() + ".eml");
                                                     using (FileStream fs = new FileStream(filepath_eml, System.IO.FileMode.Create, System.IO.FileAccess.Write))
                                                         fs.Write(email.MimeContent.Content, 0, email.MimeContent.Content.Length);
-                                                    Aspose.Email.MailMessage exampleMessage = Aspose.Email.MailMessage.Load(filepath_eml);
+                                                    Aspose.Email.MailMessage mailMessage = Aspose.Email.MailMessage.Load(filepath_eml);
                                                     System.IO.File.Delete(filepath_eml);
-                                                    if (exampleMessage != null)
+                                                    if (mailMessage != null)
                                                     {
-                                                        dest_imap_client.AppendMessage(server_folder.Name, exampleMessage);
+                                                        dest_imap_client.AppendMessage(server_folder.Name, mailMessage);
                                                         current_message_index = counter_id;
                                                         counter_id = current_message_index + 1;
                                                     }

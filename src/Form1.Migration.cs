@@ -116,7 +116,7 @@ namespace EWS2EWSMigrations
             }
             return destmailbox;
         }
-        public MigrationMailbox getSourceFileMailbox(string mailbox)
+        public MigrationMailbox getSourceMailbox(string mailbox)
         {
             MigrationMailbox selectedmb = new MigrationMailbox();
             foreach (MigrationMailbox m in mailboxMigrationList)
@@ -162,13 +162,13 @@ namespace EWS2EWSMigrations
 
                 if (folderListView.SelectedItem != null)
                 {
-                    string source = ((ListViewItem)folderListView.SelectedItem).Text.ToString();
-                    string dest = ((ListViewItem)folderListView.SelectedItem).SubItems[2].Text.ToString();
+                    string source = folderListView.SelectedItem.Text;
+                    string dest = folderListView.SelectedItem.SubItems[2].Text;
                     if (source != "" && dest_MailBoxList.Count > 0)
                     {
                         if (mappingForm == null)
                         {
-                            MigrationMailbox m = getSourceFileMailbox(source);
+                            MigrationMailbox m = getSourceMailbox(source);
                             mappingForm = new Mapping();
                             mappingForm.Owner = this;
                             mappingForm.sourceMailbox = source;
@@ -239,7 +239,6 @@ namespace EWS2EWSMigrations
                 IncludeCalendarCheck.Checked = true;
                 IncludeTasksCheck.Checked = true;
                 IncludeNotesCheck.Checked = true;
-                optionsGroup.Enabled = false;
                 optionsGroup.Enabled = false;
             }
             else
@@ -398,7 +397,7 @@ namespace EWS2EWSMigrations
                                         {
                                             ImapFolderInfoCollection folders = source_imap_client.ListFolders();
                                             string full_folder_name = "";
-                                            MigrateImapFolders2(folders, full_folder_name, m.DestinationMailbox);
+                                            MigrateImapFoldersToExchange(folders, full_folder_name, m.DestinationMailbox);
                                             m.MigrationsStatus = "Completed";
                                         }
                                         else if (m.DestinationType == "onpremise")
@@ -600,8 +599,7 @@ namespace EWS2EWSMigrations
                         bool messagefullinfo = false;
                         try
                         {
-                            ImapMessageInfoCollection source_messages = null;
-                            source_messages = (ImapMessageInfoCollection)ListImapMessages(folder.Name);
+                            ImapMessageInfoCollection source_messages = (ImapMessageInfoCollection)ListImapMessages(folder.Name);
                             messagefullinfo = true;
                             if (source_messages != null)
                             {

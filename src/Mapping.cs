@@ -98,52 +98,52 @@ namespace EWS2EWSMigrations
         /// Method to check mail id exists in destination or not
         /// If user exists then it will return true else returns falae
         /// </summary>
-        /// <param name="o"></param>
+        /// <param name="mailbox"></param>
         /// <returns></returns>
-        bool ExistUser(string o)
+        bool ExistUser(string mailbox)
         {
-            bool mailbox = false;
-            string mailboxName = "";
+            bool exists = false;
+            string errorMessage = "";
             try
             {
                 try
                 {
                     //Impersonate the destination user
-                    destination_exchange_client_ews.ImpersonatedUserId = new ImpersonatedUserId(ConnectingIdType.SmtpAddress, o);
+                    destination_exchange_client_ews.ImpersonatedUserId = new ImpersonatedUserId(ConnectingIdType.SmtpAddress, mailbox);
                 }
                 catch(Exception ex)
                 {
-                    mailboxName = ex.Message;
+                    errorMessage = ex.Message;
                 }
 
                 //Get the IPM SUBTREE
-                FolderId wellKnownFolderId = new FolderId(WellKnownFolderName.MsgFolderRoot, o);
+                FolderId wellKnownFolderId = new FolderId(WellKnownFolderName.MsgFolderRoot, mailbox);
 
                 //Get all child folders
                 FindFoldersResults results = destination_exchange_client_ews.FindFolders(wellKnownFolderId, new FolderView(int.MaxValue));
 
                 if (results != null && results.Count() > 0)
                 {
-                    mailbox = true;
+                    exists = true;
                 }
                 
             }
             catch (Exception ex)
             {
-                mailbox = false;
-                if (!string.IsNullOrEmpty(mailboxName))
+                exists = false;
+                if (!string.IsNullOrEmpty(errorMessage))
                 {
-                    mailboxName = mailboxName + Environment.NewLine;
-                    mailboxName = mailboxName + ex.Message;
+                    errorMessage = errorMessage + Environment.NewLine;
+                    errorMessage = errorMessage + ex.Message;
 
                 }
                 else
                 {
-                    mailboxName = mailboxName + ex.Message;
+                    errorMessage = errorMessage + ex.Message;
                 }
-                MessageBox.Show(mailboxName, "galnoRoEmailMigration - Mapping", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(errorMessage, "galnoRoEmailMigration - Mapping", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
-            return mailbox;
+            return exists;
         }
 
         /// <summary>
