@@ -368,16 +368,16 @@ namespace EWS2EWSMigrations
             {
                 try
                 {
-                    string old_string = childFolder.DisplayName;
-                    string new_string = System.IO.Path.Combine(folderPath, old_string);
+                    string childFolderName = childFolder.DisplayName;
+                    string childFolderPath = System.IO.Path.Combine(folderPath, childFolderName);
                     if (childFolder.ChildFolderCount > 0)
                     {
                         Microsoft.Exchange.WebServices.Data.FindFoldersResults subfolders = source_exchange_client.FindFolders(childFolder.Id, new FolderView(Int32.MaxValue));
-                        MigrateExchangeFolders(subfolders, new_string, destinationmailbox);
+                        MigrateExchangeFolders(subfolders, childFolderPath, destinationmailbox);
                     }
                     if (childFolder.FolderClass == "IPF.Note")
                     {
-                        Aspose.Email.Clients.Imap.ImapFolderInfo server_folder = EnsureImapFolder(new_string);
+                        Aspose.Email.Clients.Imap.ImapFolderInfo server_folder = EnsureImapFolder(childFolderPath);
                         try
                         {
                             dest_imap_client.SelectFolder(server_folder.Name);
@@ -391,7 +391,7 @@ namespace EWS2EWSMigrations
                         {
                             startButton.Invoke(new MethodInvoker(delegate {
                                 folderListView.Refresh();
-                                string str = "Folder: " + childFolder.FolderClass + " : " + new_string + " is being created.";
+                                string str = "Folder: " + childFolder.FolderClass + " : " + childFolderPath + " is being created.";
                                 detailLabel.Text = str;
                                 statusLabel.Text = "Content Migration Progress";
                                 statusLabel.Refresh();
@@ -402,7 +402,7 @@ namespace EWS2EWSMigrations
                         else
                         {
                             folderListView.Refresh();
-                            string str = "Folder: " + childFolder.FolderClass + " : " + new_string + " is being created.";
+                            string str = "Folder: " + childFolder.FolderClass + " : " + childFolderPath + " is being created.";
                             detailLabel.Text = str;
                             statusLabel.Text = "Content Migration Progress";
                             statusLabel.Refresh();
@@ -527,7 +527,7 @@ namespace EWS2EWSMigrations
                     }
                     else
                     {
-                        WriteLineToLogs("Unable to Create Folder. Folder Class not supported: " + new_string);
+                        WriteLineToLogs("Unable to Create Folder. Folder Class not supported: " + childFolderPath);
                         continue;
                     }
                 }
